@@ -1,0 +1,20 @@
+using UnityEngine;
+
+internal class Pickup
+{
+    public Pickup()
+    {
+    }
+}
+
+/// <summary>
+/// None is value 0, the default for an unset field.
+/// </summary>
+public enum ItemType
+{
+    None,
+    Train,
+    SlantTrain,
+    Barigade,
+
+}
