@@ -104,7 +104,7 @@ public class GamePlayGUI : MonoBehaviour {
 
 	internal void ShopButtonClicked()
 	{
-		Application.LoadLevel(2);
+		Application.LoadLevel(0);
 	}
 
 	internal void rateButtonClicked()

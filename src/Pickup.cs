@@ -13,6 +13,7 @@ internal class Pickup
 public enum ItemType
 {
     None,
+    Nothing = None,
     Train,
     SlantTrain,
     Barigade,
