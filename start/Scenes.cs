@@ -107,8 +107,9 @@ static class Scenes
 
 		ObjectPoolingManager pools = Make("Pools").AddComponent<ObjectPoolingManager>();
 		GameObject coin = Box(Make("Coin", prefabs, tag: "Coin"), 2, 2, 2);
-		coin.AddComponent<CoinScript>().coinRenderer = Make("Coin Model", coin.transform);
-		coin.GetComponent<CoinScript>().coinRenderer.AddComponent<Renderer>();
+		GameObject coinModel = Make("Coin Model", coin.transform);
+		coinModel.AddComponent<Renderer>();
+		coin.AddComponent<CoinScript>().coinRenderer = coinModel;
 		pools.coinPool = Pool(coin, pools);
 		pools.redTrainPool = Pool(Obstacle("Red Train", "Train", 8, true, prefabs), pools);
 		pools.greenTrainPool = Pool(Obstacle("Green Train", "Train", 8, true, prefabs), pools);

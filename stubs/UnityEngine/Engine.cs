@@ -70,7 +70,7 @@ namespace UnityEngine
 		{
 			bool was = activeInHierarchy;
 			activeSelf = value;
-			if (activeInHierarchy != was)
+			if (!Engine.building && activeInHierarchy != was)
 				Engine.Enable(this, value);
 		}
 
