@@ -8,8 +8,8 @@ public class GameOverPopupScript : MonoBehaviour {
 	public TextMesh CoinScore;
 	public TextMesh highScore;
 
-	private int highScore1;
-	private int highScore2;
+	private int coinsThisRun;
+	private int savedHighScore;
 
 
 	// Use this for initialization
@@ -34,13 +34,13 @@ public class GameOverPopupScript : MonoBehaviour {
 
 		// "CoinScore" holds this run's coin count; if it beats the saved "highscore", it becomes
 		// the new best.
-		highScore1 = PlayerPrefs.GetInt("CoinScore");
-		highScore2 = PlayerPrefs.GetInt("highscore");
+		coinsThisRun = PlayerPrefs.GetInt("CoinScore");
+		savedHighScore = PlayerPrefs.GetInt("highscore");
 
-		if(highScore1 > highScore2){
+		if(coinsThisRun > savedHighScore){
 
-			PlayerPrefs.SetInt("highscore",highScore1);
-			highScore.text = highScore1.ToString();
+			PlayerPrefs.SetInt("highscore",coinsThisRun);
+			highScore.text = coinsThisRun.ToString();
 		}
 
 		else{
