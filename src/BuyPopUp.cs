@@ -36,8 +36,7 @@ public class BuyPopUp : MonoBehaviour {
 
 			case "Yes":
 			// The unlock flag key is built from the selected index, e.g. index 2 gives
-			// "isPlayer2PurchasedPurchased" only if the index string has that suffix; for index 2
-			// the key is "isPlayer2Purchased".
+			// "isPlayer2Purchased".
 			PlayerPrefs.SetInt ("isPlayer" + MyPlayerSelection.PlayerIndex + "Purchased", 1);
 
 			if(MyPlayerSelection.PlayerIndex == 1){
